@@ -125,7 +125,7 @@ public class GameUI : MonoBehaviour {
 
         if ((minute * 60 + second) < 60 * multiplier)
         {
-            score = (60 - (minute * 60 + second)) * 100 + 1000;
+            score = (60 * multiplier - (minute * 60 + second)) * 100 + 1000;
 
         }
         else

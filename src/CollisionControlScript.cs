@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CollisionControlScript : MonoBehaviour {
+
+    public static int PlayerHealth;
+}
