@@ -86,10 +86,6 @@ public static class Example
             else go.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, Number(f[3]), Number(f[4]));
         }
         var scripts = new GameObject(screen);
-        var loading = new GameObject("Loading");
-        loading.SetActive(false);
-        var loading_bg = GameObject.Find("Loading_bg")?.guiTexture;
-        var loading_text = GameObject.Find("Loading_text")?.guiTexture;
         switch (screen)
         {
             case "Level":
@@ -101,16 +97,24 @@ public static class Example
                 break;
             case "LevelComplete":
                 var complete = scripts.AddComponent<LevelComplete>();
-                (complete.loading, complete.loading_bg, complete.loading_text) = (loading, loading_bg, loading_text);
+                (complete.loading, complete.loading_bg, complete.loading_text) = Loading();
                 break;
             case "LevelFailed":
                 var fail = scripts.AddComponent<LevelFail>();
-                (fail.loading, fail.loading_bg, fail.loading_text) = (loading, loading_bg, loading_text);
+                (fail.loading, fail.loading_bg, fail.loading_text) = Loading();
                 break;
             case "Help":
                 GameObject.Find("HelpFrame").AddComponent<HelpScript>();
                 break;
         }
+    }
+
+    // The popups' loading overlay, which the scenes hand in through the inspector; it starts hidden.
+    static (GameObject, GUITexture, GUITexture) Loading()
+    {
+        var loading = new GameObject("Loading");
+        loading.SetActive(false);
+        return (loading, GameObject.Find("Loading_bg").guiTexture, GameObject.Find("Loading_text").guiTexture);
     }
 
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
