@@ -208,6 +208,7 @@ public class GameUI : MonoBehaviour {
         }
         if (pause_close.GetScreenRect().Contains(tap))
         {
+            CancelInvoke("SetTimeScale");
             Time.timeScale = 1f;
             PauseOut();
 
@@ -234,39 +235,39 @@ public class GameUI : MonoBehaviour {
         #region MAG_CAM_BUTTONS
         if (cam_front.GetScreenRect().Contains(tap))
         {
-            if (cam_index < 6)
+            if (cam_index < 5)
                 cam_index++;
             else
                 cam_index = 0;
-        }
-        switch (cam_index)
-        {
-            case 0:
-                _cam.switch_cam = false;
-                _cam.change_cam = false;
-                break;
-            case 1:
-                _cam.switch_cam = false;
-                _cam.change_cam = true;
-                _cam.cam_pos_id = 1;
-                break;
-            case 2:
-                _cam.switch_cam = true;
-                break;
-            case 3:
-                _cam.switch_cam = false;
-                _cam.change_cam = true;
-                _cam.cam_pos_id = 2;
-                break;
-            case 4:
-                _cam.switch_cam = false;
-                _cam.change_cam = false;
-                break;
-            case 5:
-                _cam.switch_cam = false;
-                _cam.change_cam = true;
-                _cam.cam_pos_id = 3;
-                break;
+            switch (cam_index)
+            {
+                case 0:
+                    _cam.switch_cam = false;
+                    _cam.change_cam = false;
+                    break;
+                case 1:
+                    _cam.switch_cam = false;
+                    _cam.change_cam = true;
+                    _cam.cam_pos_id = 1;
+                    break;
+                case 2:
+                    _cam.switch_cam = true;
+                    break;
+                case 3:
+                    _cam.switch_cam = false;
+                    _cam.change_cam = true;
+                    _cam.cam_pos_id = 2;
+                    break;
+                case 4:
+                    _cam.switch_cam = false;
+                    _cam.change_cam = false;
+                    break;
+                case 5:
+                    _cam.switch_cam = false;
+                    _cam.change_cam = true;
+                    _cam.cam_pos_id = 3;
+                    break;
+            }
         }
         if (cam_back.GetScreenRect().Contains(tap))
         {

@@ -67,6 +67,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.who == this && i.method == methodName);
+
         public void StartCoroutine(IEnumerator routine)
         {
             if (routine.MoveNext()) Engine.coroutines.Add((this, routine));

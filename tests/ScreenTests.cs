@@ -79,6 +79,8 @@ public class ScreenTests
         Run("Pause_close", "2");
         Assert.Equal(1, Time.timeScale);
         Assert.NotEqual(paused, Text("Timer_Game"));
+        Run("Pause_Btn", "0.5", "Pause_close", "2");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]
@@ -110,9 +112,9 @@ public class ScreenTests
     [InlineData("Cam_Right", true, 1)]
     [InlineData("Cam_Left", true, 2)]
     [InlineData("Cam_Top", true, 3)]
-    public void CamButtons_SetTheirMode(string button, bool change_cam, int cam_pos_id)
+    public void CamButtons_SetTheirModeAndOtherTapsKeepIt(string button, bool change_cam, int cam_pos_id)
     {
-        Run("Level1", "Cam_Front", "Cam_Front", button);
+        Run("Level1", "Cam_Front", "Cam_Front", button, "Pause_Btn");
         var cam = Camera.main.GetComponent<CamManager>();
         Assert.Equal((false, change_cam, cam_pos_id), (cam.switch_cam, cam.change_cam, cam.cam_pos_id));
     }
