@@ -48,7 +48,7 @@ public class OBMENOInAppManager : MonoBehaviour
     {
 
         storeProducts = skus;
-        Debug.Log(string.Format("queryInventorySucceededEvent.==", new object[0]));
+        Debug.Log("queryInventorySucceededEvent.==");
         Prime31.Utils.logObject(purchases);
         Prime31.Utils.logObject(skus);
         foreach (GooglePurchase item in purchases)
