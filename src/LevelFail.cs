@@ -25,10 +25,10 @@ public class LevelFail : MonoBehaviour {
 	/// width and height but starts at 0,0 before scaling.
 	/// </summary>
 	public GUITexture FindAndFit(string buttonName){
-		GUITexture temp = GameObject.Find (buttonName).guiTexture;
-		temp.pixelInset =ScaleController.scaledRect(0f,0f, temp.gameObject.guiTexture.pixelInset.width, temp.gameObject.guiTexture.pixelInset.height);
+		GUITexture _button = GameObject.Find (buttonName).guiTexture;
+		_button.pixelInset =ScaleController.scaledRect(0f,0f, _button.gameObject.guiTexture.pixelInset.width, _button.gameObject.guiTexture.pixelInset.height);
 		
-		return temp;
+		return _button;
 	}
 	void Start () {
 		LoadTextures ();
